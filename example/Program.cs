@@ -1,4 +1,4 @@
-// A caller of the library: a database with a few features, then a buffer, a clip and an overlay.
+// A caller of the library: a database with a few features, then a buffer, a clip, an overlay and a topology check.
 using System;
 using mc_basObj7Lib;
 using mc_basXcls7Lib;
@@ -39,5 +39,9 @@ class Program
 
         Print(new AnlyOverlay().OverLay(parcel, NewCls(gdb, "zone", meGeomConstrainType.emGeomReg, "POLYGON((5 5,15 5,15 15,5 15,5 5))"),
             gdb, "parcelByZone", meOverlayType.emOverlayIdentity));
+
+        mcObjectIDs crossing = new mcObjectIDs();
+        new DataCheck().CrossCheck2(roads, crossing);
+        Console.WriteLine("roads that cross another: " + string.Join(", ", crossing));
     }
 }

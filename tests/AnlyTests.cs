@@ -14,13 +14,6 @@ namespace MapGisSpcAnly.Tests
         const meGeomConstrainType Reg = meGeomConstrainType.emGeomReg;
         const string Square = "POLYGON((0 0,10 0,10 10,0 10,0 0))";
 
-        /// <summary>A non-feature vector class, which every wrapper must refuse.</summary>
-        class OtherCls : IVectorCls
-        {
-            public int Create(string name, meGeomConstrainType type, meExtFieldsType ext, int dsID, mcFields fields) { return 1; }
-            public int GetFields(ref mcFields fields) { return 1; }
-        }
-
         [Fact]
         public void ConstantBufRadius_LeftSideFlat()
         {

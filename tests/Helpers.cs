@@ -7,6 +7,13 @@ using NetTopologySuite.IO;
 
 namespace MapGisSpcAnly.Tests
 {
+    /// <summary>A non-feature vector class, which every wrapper must refuse.</summary>
+    class OtherCls : IVectorCls
+    {
+        public int Create(string name, meGeomConstrainType type, meExtFieldsType ext, int dsID, mcFields fields) { return 1; }
+        public int GetFields(ref mcFields fields) { return 1; }
+    }
+
     /// <summary>A database of its own for each test, and classes filled from WKT.</summary>
     static class Helpers
     {
