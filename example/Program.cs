@@ -1,5 +1,7 @@
-// A caller of the library: a database with a few features, then a buffer, a clip, an overlay and a topology check.
+// A caller of the library: a database with a few features, then a buffer, a clip, an overlay, a topology check
+// and a path over a small network.
 using System;
+using mc_basNCls7Lib;
 using mc_basObj7Lib;
 using mc_basXcls7Lib;
 using mc_Spc_Anly70Lib;
@@ -43,5 +45,16 @@ class Program
         mcObjectIDs crossing = new mcObjectIDs();
         new DataCheck().CrossCheck2(roads, crossing);
         Console.WriteLine("roads that cross another: " + string.Join(", ", crossing));
+
+        mcNetCls net = new mcNetCls();
+        int a = net.AddNode(0, 0), b = net.AddNode(10, 0), c = net.AddNode(10, 10);
+        net.AddEdge(a, b, 4);
+        net.AddEdge(b, c, 3);
+        net.AddEdge(a, c, 9);
+        NetClsAnlyOper network = new NetClsAnlyOper();
+        network.SetNetCls(net);
+        network.SetNetFlagList(new mcNetFlagList { a, c });
+        mcNetPart path = network.PathAnalyse(false, false)[0];
+        Console.WriteLine("path through nodes " + string.Join(", ", path.Nodes) + ", weight " + path.Weight);
     }
 }

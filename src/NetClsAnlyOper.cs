@@ -135,7 +135,7 @@ namespace MapGisSpcAnly
         public mcConnectParts FindDisConnectedElem()
         {
             mcConnectParts OutInfo = null;
-            m_NetCls.FindConnectedElem(ref OutInfo);
+            m_NetCls.FindDisConnectedElem(ref OutInfo);
             return OutInfo;
         }
 
