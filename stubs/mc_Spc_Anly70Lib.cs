@@ -348,11 +348,12 @@ namespace mc_Spc_Anly70Lib
 
         public int SpliteRegion(mcSFeatureCls srcRegSFCls, mcObjectIDs srcRegIDs, IGeoLine spliteLin, mcObjectIDs resultRegIDs)
         {
-            Geometry line = ((mcGeoLine)spliteLin).Geometry;
+            mcGeoLine line = spliteLin as mcGeoLine;
+            if (line == null) return 0;
             foreach (int id in srcRegSFCls.Ids(srcRegIDs))
             {
                 Geometry region = srcRegSFCls.GetGeometry(id);
-                List<Geometry> parts = Polygonize(new[] { region.Boundary, line }).Where(p => region.Contains(p.InteriorPoint)).ToList();
+                List<Geometry> parts = Polygonize(new[] { region.Boundary, line.Geometry }).Where(p => region.Contains(p.InteriorPoint)).ToList();
                 if (parts.Count > 1) Replace(srcRegSFCls, id, parts, resultRegIDs);
             }
             return 1;
