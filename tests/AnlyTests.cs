@@ -9,9 +9,6 @@ namespace MapGisSpcAnly.Tests
 {
     public class AnlyTests
     {
-        const meGeomConstrainType Pnt = meGeomConstrainType.emGeomPnt;
-        const meGeomConstrainType Lin = meGeomConstrainType.emGeomLine;
-        const meGeomConstrainType Reg = meGeomConstrainType.emGeomReg;
         const string Square = "POLYGON((0 0,10 0,10 10,0 10,0 0))";
 
         [Fact]

@@ -10,9 +10,6 @@ namespace MapGisSpcAnly.Tests
 {
     public class DataCheckTests
     {
-        const meGeomConstrainType Pnt = meGeomConstrainType.emGeomPnt;
-        const meGeomConstrainType Lin = meGeomConstrainType.emGeomLine;
-        const meGeomConstrainType Reg = meGeomConstrainType.emGeomReg;
         readonly mcGDataBase gdb = NewDb();
         readonly DataCheck check = new DataCheck();
 

@@ -17,6 +17,10 @@ namespace MapGisSpcAnly.Tests
     /// <summary>A database of its own for each test, and classes filled from WKT.</summary>
     static class Helpers
     {
+        public const meGeomConstrainType Pnt = meGeomConstrainType.emGeomPnt;
+        public const meGeomConstrainType Lin = meGeomConstrainType.emGeomLine;
+        public const meGeomConstrainType Reg = meGeomConstrainType.emGeomReg;
+
         public static Geometry Wkt(string wkt)
         {
             return new WKTReader().Read(wkt);
