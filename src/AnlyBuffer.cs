@@ -186,48 +186,56 @@ namespace MapGisSpcAnly
             {
                 return null;
             }
-            mc_basObj7Lib.mcFields fields = null;
-            srcCls1.GetFields(ref fields);
-            mc_basXcls7Lib.mcGDataBase gdb = new mcGDataBase();
-            if(gdb.OpenByURL(GDBUrl) <= 0)
-            {
-                return null;
-            }
-            mc_basXcls7Lib.IBasCls cls = gdb.get_XClass(meXClsType.mcePureVectorCls);
-            mc_basXcls7Lib.IVectorCls destVCls = cls as mc_basXcls7Lib.IVectorCls;
-
-            if (destVCls != null)
-            {
-                int createResulst = destVCls.Create(destName, meGeomConstrainType.mceGeo_Region,
-                 mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
-                // srcCls is the result class, not a source.
-                srcCls = destVCls as mc_basXcls7Lib.mcSFeatureCls;
-                if ((createResulst <= 0) || (srcCls == null))
-                {
-                    string prompt = "创建结果类失败," + destName + "类可能已存在!";
-                    throw new System.Exception(prompt);
-                }
-            }
-            else
-            {
-                return null;
-            }
-            m_TopoBuffer2.SetBufRadius(Dis, -1.0);
+            mc_basXcls7Lib.mcGDataBase gdb = null;
+            // The source class and the database are closed on every way out of this block, early
+            // returns and throws included.
             try
             {
-                m_TopoBuffer2.ConstantBufRadius(srcCls1, srcCls, null);
+                mc_basObj7Lib.mcFields fields = null;
+                srcCls1.GetFields(ref fields);
+                gdb = new mcGDataBase();
+                if(gdb.OpenByURL(GDBUrl) <= 0)
+                {
+                    return null;
+                }
+                mc_basXcls7Lib.IBasCls cls = gdb.get_XClass(meXClsType.mcePureVectorCls);
+                mc_basXcls7Lib.IVectorCls destVCls = cls as mc_basXcls7Lib.IVectorCls;
 
+                if (destVCls != null)
+                {
+                    int createResulst = destVCls.Create(destName, meGeomConstrainType.mceGeo_Region,
+                     mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
+                    // srcCls is the result class, not a source.
+                    srcCls = destVCls as mc_basXcls7Lib.mcSFeatureCls;
+                    if ((createResulst <= 0) || (srcCls == null))
+                    {
+                        string prompt = "创建结果类失败," + destName + "类可能已存在!";
+                        throw new System.Exception(prompt);
+                    }
+                }
+                else
+                {
+                    return null;
+                }
+                m_TopoBuffer2.SetBufRadius(Dis, -1.0);
+                try
+                {
+                    m_TopoBuffer2.ConstantBufRadius(srcCls1, srcCls, null);
+
+                }
+                catch (System.Exception exp)
+                {
+                    MessageBox.Show(exp.ToString(), "缓冲区分析出现异常");
+                }
+                string url = srcCls.url;
+                srcCls.Close();
+                return url;
             }
-            catch (System.Exception exp)
+            finally
             {
-                MessageBox.Show(exp.ToString(), "缓冲区分析出现异常");
+                srcCls1.Close();
+                if (gdb != null) gdb.Close();
             }
-            // Both classes are closed only after buffering; the result URL is captured before
-            // closing.
-            srcCls1.Close();
-            string url = srcCls.url;
-            srcCls.Close();
-            return url;
         }
 
     } //class

@@ -215,58 +215,65 @@ namespace MapGisSpcAnly
             }
             if (srcCls2.Open(ClsUrl2, 1) <= 0)
             {
+                srcCls1.Close();
                 return null;
             }
-            // Throws while the two source classes are still open; they are not closed on this
-            // path.
-            if (srcCls2.type != mc_basObj7Lib.meGeomConstrainType.mceGeo_Region)
-            {
-                throw (new System.ArgumentException("参数ClsUrl2必须是区类!"));
-            }
-            mc_basObj7Lib.mcFields fields = null;
-            srcCls1.GetFields(ref fields);
-            mc_basXcls7Lib.mcGDataBase gdb = new mcGDataBase();
-            if (gdb.OpenByURL(GDBUrl) <= 0)
-            {
-                return null;
-            }
-            mc_basXcls7Lib.IBasCls cls = gdb.get_XClass(meXClsType.mcePureVectorCls);
-            mc_basXcls7Lib.IVectorCls destVCls = cls as mc_basXcls7Lib.IVectorCls;
-
-            if (destVCls != null)
-            {
-                int createResulst = destVCls.Create(ClsName, srcCls1.type,
-                    mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
-                // Despite the name, srcCls holds the newly created result class from here on.
-                srcCls = destVCls as mc_basXcls7Lib.mcSFeatureCls;
-                if ((createResulst <= 0) || (srcCls == null))
-                {
-                    string prompt = "创建结果类失败," + ClsName + "类可能已存在!";
-                    throw new System.Exception(prompt);
-                }
-            }
-            else
-            {
-                return null;
-            }
-            m_Analysis2.Tolerance = TOLERANCE;
+            mc_basXcls7Lib.mcGDataBase gdb = null;
+            // Both sources and the database are closed on every way out of this block, early
+            // returns and throws included.
             try
             {
-                m_Analysis2.Clip(srcCls1, srcCls2, srcCls, ClipType, m_ClipOption);
+                if (srcCls2.type != mc_basObj7Lib.meGeomConstrainType.mceGeo_Region)
+                {
+                    throw (new System.ArgumentException("参数ClsUrl2必须是区类!"));
+                }
+                mc_basObj7Lib.mcFields fields = null;
+                srcCls1.GetFields(ref fields);
+                gdb = new mcGDataBase();
+                if (gdb.OpenByURL(GDBUrl) <= 0)
+                {
+                    return null;
+                }
+                mc_basXcls7Lib.IBasCls cls = gdb.get_XClass(meXClsType.mcePureVectorCls);
+                mc_basXcls7Lib.IVectorCls destVCls = cls as mc_basXcls7Lib.IVectorCls;
 
+                if (destVCls != null)
+                {
+                    int createResulst = destVCls.Create(ClsName, srcCls1.type,
+                        mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
+                    // Despite the name, srcCls holds the newly created result class from here on.
+                    srcCls = destVCls as mc_basXcls7Lib.mcSFeatureCls;
+                    if ((createResulst <= 0) || (srcCls == null))
+                    {
+                        string prompt = "创建结果类失败," + ClsName + "类可能已存在!";
+                        throw new System.Exception(prompt);
+                    }
+                }
+                else
+                {
+                    return null;
+                }
+                m_Analysis2.Tolerance = TOLERANCE;
+                try
+                {
+                    m_Analysis2.Clip(srcCls1, srcCls2, srcCls, ClipType, m_ClipOption);
+
+                }
+                catch (System.Exception exp)
+                {
+                    MessageBox.Show(exp.ToString(), "裁减出现异常");
+                }
+                // The URL is read before Close so it is still available to return.
+                string clsUrl = srcCls.url;
+                srcCls.Close();
+                return clsUrl;
             }
-            catch (System.Exception exp)
+            finally
             {
-                MessageBox.Show(exp.ToString(), "裁减出现异常");
+                srcCls1.Close();
+                srcCls2.Close();
+                if (gdb != null) gdb.Close();
             }
-            // The source classes are closed only on the normal path, after a clip that succeeded
-            // or whose exception was shown.
-            srcCls1.Close();
-            srcCls2.Close();
-            // The URL is read before Close so it is still available to return.
-            string clsUrl = srcCls.url;
-            srcCls.Close();
-            return clsUrl;
 
         }
     }

@@ -137,54 +137,65 @@ namespace MapGisSpcAnly
             if (srcSCls0.Open(ClsUrl1, 1) <= 0)
                 return null;
             if (srcSCls.Open(ClsUrl2, 1) <= 0)
-                return null;
-            mc_basObj7Lib.meGeomConstrainType GeomType;
-            GeomType = CheckCanOverlay(srcSCls0.type, srcSCls.type, (int)type);
-            if (GeomType == (mc_basObj7Lib.meGeomConstrainType)(-1))
-                throw new Exception("输入的类不能进行指定的空间运算！");
-            //创建图层
-            mc_basObj7Lib.mcFields flds = null;
-            srcSCls0.GetFields(ref flds);
-            mc_basXcls7Lib.IGDataBase gdb = new mc_basXcls7Lib.mcGDataBaseClass();
-            // The database is opened only after both sources pass the geometry check, so an
-            // unsupported pair fails without touching the database.
-            if (gdb.OpenByURL(GDBUrl) <= 0)
-                return null;
-            mc_basXcls7Lib.IBasCls newCls;
-            newCls = gdb.get_XClass(mc_basObj7Lib.meXClsType.emXClsVector);
-            mc_basXcls7Lib.IVectorCls newVCls;
-            newVCls = newCls as mc_basXcls7Lib.IVectorCls;
-            if (newVCls != null)
             {
-                //创建干涉输出图层
-                int retrun_val = newVCls.Create(destName, GeomType, 0, 0, flds);
-                destSCls = newVCls as mc_basXcls7Lib.mcSFeatureCls;
-                if (retrun_val <= 0 || destSCls == null)
-                {
-                    string s1 = "创建结果类失败," + destName + "类可能已存在!";
-                    throw new Exception(s1);
-                }
-            }
-            else
+                srcSCls0.Close();
                 return null;
-            m_Analysis2.Tolerance = TOLERANCE;
+            }
+            mc_basXcls7Lib.IGDataBase gdb = null;
+            // Both sources and the database are closed on every way out of this block, early
+            // returns and throws included.
             try
             {
-                m_Analysis2.OverLay(srcSCls0, srcSCls, destSCls, type, m_OverlayOption);
+                mc_basObj7Lib.meGeomConstrainType GeomType;
+                GeomType = CheckCanOverlay(srcSCls0.type, srcSCls.type, (int)type);
+                if (GeomType == (mc_basObj7Lib.meGeomConstrainType)(-1))
+                    throw new Exception("输入的类不能进行指定的空间运算！");
+                //创建图层
+                mc_basObj7Lib.mcFields flds = null;
+                srcSCls0.GetFields(ref flds);
+                gdb = new mc_basXcls7Lib.mcGDataBaseClass();
+                // The database is opened only after both sources pass the geometry check, so an
+                // unsupported pair fails without touching the database.
+                if (gdb.OpenByURL(GDBUrl) <= 0)
+                    return null;
+                mc_basXcls7Lib.IBasCls newCls;
+                newCls = gdb.get_XClass(mc_basObj7Lib.meXClsType.emXClsVector);
+                mc_basXcls7Lib.IVectorCls newVCls;
+                newVCls = newCls as mc_basXcls7Lib.IVectorCls;
+                if (newVCls != null)
+                {
+                    //创建干涉输出图层
+                    int retrun_val = newVCls.Create(destName, GeomType, 0, 0, flds);
+                    destSCls = newVCls as mc_basXcls7Lib.mcSFeatureCls;
+                    if (retrun_val <= 0 || destSCls == null)
+                    {
+                        string s1 = "创建结果类失败," + destName + "类可能已存在!";
+                        throw new Exception(s1);
+                    }
+                }
+                else
+                    return null;
+                m_Analysis2.Tolerance = TOLERANCE;
+                try
+                {
+                    m_Analysis2.OverLay(srcSCls0, srcSCls, destSCls, type, m_OverlayOption);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.ToString(), "叠加分析出现异常");
+                }
+                 // The URL is read before Close, so the caller gets the result's location after the
+                 // class itself is released.
+                 string ulr = destSCls.url;
+                 destSCls.Close();
+                 return ulr;
             }
-            catch (Exception ex)
+            finally
             {
-                MessageBox.Show(ex.ToString(), "叠加分析出现异常");
+                srcSCls0.Close();
+                srcSCls.Close();
+                if (gdb != null) gdb.Close();
             }
-             // Both sources and the result are closed only on this path. The early returns and
-             // throws above skip these calls.
-             srcSCls0.Close();
-             srcSCls.Close();
-             // The URL is read before Close, so the caller gets the result's location after the
-             // class itself is released.
-             string ulr = destSCls.url;
-             destSCls.Close();
-             return ulr;
         }
         //检查进行指定类型的叠加分析时干涉类和目标类的几何类型匹配情况
         private mc_basObj7Lib.meGeomConstrainType CheckCanOverlay(mc_basObj7Lib.meGeomConstrainType ClsType1, mc_basObj7Lib.meGeomConstrainType ClsType2, int OverLayType)

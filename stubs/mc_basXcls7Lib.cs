@@ -13,6 +13,7 @@ namespace mc_basXcls7Lib
     {
         int OpenByURL(string url);
         IBasCls get_XClass(meXClsType type);
+        void Close();
     }
 
     public interface IBasCls { }
@@ -43,6 +44,12 @@ namespace mc_basXcls7Lib
         public IBasCls get_XClass(meXClsType type)
         {
             return m_Url == null ? null : new mcSFeatureCls { m_DbUrl = m_Url };
+        }
+
+        /// <summary>Releases this handle; the database and its classes stay for the process.</summary>
+        public void Close()
+        {
+            m_Url = null;
         }
     }
 
