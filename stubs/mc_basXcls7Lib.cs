@@ -1,6 +1,7 @@
 // Stand-in for the engine's mc_basXcls7Lib COM interop library (geodatabase and feature
 // classes), which can't be had here: a geodatabase held in memory for the process.
 // URLs: "gdb://Name" for a database, "gdb://Name/sfcls/Class" for one of its feature classes.
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using mc_basObj7Lib;
@@ -26,8 +27,8 @@ namespace mc_basXcls7Lib
 
     public class mcGDataBase : IGDataBase
     {
-        internal static readonly Dictionary<string, Dictionary<string, ClsData>> Bases =
-            new Dictionary<string, Dictionary<string, ClsData>>();
+        internal static readonly ConcurrentDictionary<string, Dictionary<string, ClsData>> Bases =
+            new ConcurrentDictionary<string, Dictionary<string, ClsData>>();
         private string m_Url;
 
         /// <summary>Opens the database, making it when it is new; 0 for an ill-formed URL.</summary>
@@ -35,7 +36,7 @@ namespace mc_basXcls7Lib
         {
             if (url == null || !url.StartsWith("gdb://") || url.Length == 6 || url.IndexOf('/', 6) >= 0)
                 return 0;
-            if (!Bases.ContainsKey(url)) Bases[url] = new Dictionary<string, ClsData>();
+            Bases.GetOrAdd(url, new Dictionary<string, ClsData>());
             m_Url = url;
             return 1;
         }
