@@ -93,10 +93,10 @@ namespace MapGisSpcAnly
                 srcVCls.GetFields(ref fields);
                 // Buffer output is always a region class whatever the source geometry, but it
                 // keeps the source fields.
-                int createResulst = destVCls.Create(destName, meGeomConstrainType.mceGeo_Region,
+                int createResult = destVCls.Create(destName, meGeomConstrainType.mceGeo_Region,
                     mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
                 destCls = destVCls as mcSFeatureCls;
-                if ((createResulst <= 0) || (destCls == null))
+                if ((createResult <= 0) || (destCls == null))
                 {
                     string prompt = "创建结果类失败," + destName + "类可能已存在!";
                     throw new System.Exception(prompt);
@@ -144,10 +144,10 @@ namespace MapGisSpcAnly
             {
                 mc_basObj7Lib.mcFields fields = null;
                 srcVCls.GetFields(ref fields);
-                int createResulst = destVCls.Create(destName, meGeomConstrainType.mceGeo_Region,
+                int createResult = destVCls.Create(destName, meGeomConstrainType.mceGeo_Region,
                     mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
                 destCls = destVCls as mcSFeatureCls;
-                if ((createResulst <= 0) || (destCls == null))
+                if ((createResult <= 0) || (destCls == null))
                 {
                     string prompt = "创建结果类失败," + destName + "类可能已存在!";
                     throw new System.Exception(prompt);
@@ -203,11 +203,11 @@ namespace MapGisSpcAnly
 
                 if (destVCls != null)
                 {
-                    int createResulst = destVCls.Create(destName, meGeomConstrainType.mceGeo_Region,
+                    int createResult = destVCls.Create(destName, meGeomConstrainType.mceGeo_Region,
                      mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
                     // srcCls is the result class, not a source.
                     srcCls = destVCls as mc_basXcls7Lib.mcSFeatureCls;
-                    if ((createResulst <= 0) || (srcCls == null))
+                    if ((createResult <= 0) || (srcCls == null))
                     {
                         string prompt = "创建结果类失败," + destName + "类可能已存在!";
                         throw new System.Exception(prompt);

@@ -118,10 +118,10 @@ namespace MapGisSpcAnly
                 // The result class takes its field schema and geometry type from the first source
                 // class, not from the region class.
                 srcCls0.GetFields(ref fields);
-                int createResulst = 0;
+                int createResult = 0;
                 try
                 {
-                    createResulst = destVCls.Create(destName, srcCls0.type,
+                    createResult = destVCls.Create(destName, srcCls0.type,
                         mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
                 }
                 catch (System.Exception exp)
@@ -132,7 +132,7 @@ namespace MapGisSpcAnly
                     return null;
                 }
                 destCls = destVCls as mcSFeatureCls;
-                if ((createResulst <= 0) || (destCls == null))
+                if ((createResult <= 0) || (destCls == null))
                 {
                     string prompt = "创建结果类失败," + destName + "类可能已存在!";
                     throw new System.Exception(prompt);
@@ -172,10 +172,10 @@ namespace MapGisSpcAnly
             {
                 mc_basObj7Lib.mcFields fields = null;
                 srcCls.GetFields(ref fields);
-                int createResulst = destVCls.Create(destName, srcCls.type,
+                int createResult = destVCls.Create(destName, srcCls.type,
                     mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
                 destCls = destVCls as mcSFeatureCls;
-                if ((createResulst <= 0) || (destCls == null))
+                if ((createResult <= 0) || (destCls == null))
                 {
                     return null;
                 }
@@ -239,11 +239,11 @@ namespace MapGisSpcAnly
 
                 if (destVCls != null)
                 {
-                    int createResulst = destVCls.Create(ClsName, srcCls1.type,
+                    int createResult = destVCls.Create(ClsName, srcCls1.type,
                         mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
                     // Despite the name, srcCls holds the newly created result class from here on.
                     srcCls = destVCls as mc_basXcls7Lib.mcSFeatureCls;
-                    if ((createResulst <= 0) || (srcCls == null))
+                    if ((createResult <= 0) || (srcCls == null))
                     {
                         string prompt = "创建结果类失败," + ClsName + "类可能已存在!";
                         throw new System.Exception(prompt);

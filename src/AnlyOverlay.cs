@@ -89,14 +89,14 @@ namespace MapGisSpcAnly
                 // The result class copies the field layout of the first source class only, so
                 // attributes from the second class need columns that already exist in this layout.
                 srcSCls0.GetFields(ref destFlds);
-                int retrun_val = newVCls.Create(destName, GeomType, 0, 0, destFlds);
+                int createResult = newVCls.Create(destName, GeomType, 0, 0, destFlds);
                 destSCls = newVCls as mc_basXcls7Lib.mcSFeatureCls;
                 // A non-positive return from Create is treated as failure. The message assumes the
                 // usual cause, a name already used in the database.
-                if (retrun_val <= 0 || destSCls == null)
+                if (createResult <= 0 || destSCls == null)
                 {
-                    string s1 = "创建结果类失败," + destName + "类可能已存在!";
-                    throw new Exception(s1);
+                    string prompt = "创建结果类失败," + destName + "类可能已存在!";
+                    throw new Exception(prompt);
                 }
             }
             else
@@ -165,12 +165,12 @@ namespace MapGisSpcAnly
                 if (newVCls != null)
                 {
                     //创建干涉输出图层
-                    int retrun_val = newVCls.Create(destName, GeomType, 0, 0, flds);
+                    int createResult = newVCls.Create(destName, GeomType, 0, 0, flds);
                     destSCls = newVCls as mc_basXcls7Lib.mcSFeatureCls;
-                    if (retrun_val <= 0 || destSCls == null)
+                    if (createResult <= 0 || destSCls == null)
                     {
-                        string s1 = "创建结果类失败," + destName + "类可能已存在!";
-                        throw new Exception(s1);
+                        string prompt = "创建结果类失败," + destName + "类可能已存在!";
+                        throw new Exception(prompt);
                     }
                 }
                 else
@@ -186,9 +186,9 @@ namespace MapGisSpcAnly
                 }
                  // The URL is read before Close, so the caller gets the result's location after the
                  // class itself is released.
-                 string ulr = destSCls.url;
+                 string url = destSCls.url;
                  destSCls.Close();
-                 return ulr;
+                 return url;
             }
             finally
             {

@@ -96,15 +96,15 @@ namespace MapGisSpcAnly
         public int CrossCheck2(mc_basXcls7Lib.IVectorCls srcSFCls, mc_basObj7Lib.IObjectIDs resultIDs)
         {
             mc_basXcls7Lib.mcSFeatureCls tmpSrcSFCls = srcSFCls as mc_basXcls7Lib.mcSFeatureCls;
-            mc_basObj7Lib.mcObjectIDs tmpresultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
-            if (tmpSrcSFCls == null || tmpresultIDs == null)
+            mc_basObj7Lib.mcObjectIDs tmpResultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
+            if (tmpSrcSFCls == null || tmpResultIDs == null)
             {
                 return 0;
             }
 
             // The "2" variants take an ID collection for results instead of a result feature
             // class. They use the same rule: a null or non-mcObjectIDs collection returns 0.
-            return m_Analysis2.CrossCheck2(tmpSrcSFCls, tmpresultIDs);
+            return m_Analysis2.CrossCheck2(tmpSrcSFCls, tmpResultIDs);
         }
 
         //检查悬挂弧段
@@ -125,13 +125,13 @@ namespace MapGisSpcAnly
         public int DangleLineCheck2(mc_basXcls7Lib.IVectorCls srcSFCls, mc_basObj7Lib.IObjectIDs resultIDs)
         {
             mc_basXcls7Lib.mcSFeatureCls tmpSrcSFCls = srcSFCls as mc_basXcls7Lib.mcSFeatureCls;
-            mc_basObj7Lib.mcObjectIDs tmpresultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
-            if (tmpSrcSFCls == null || tmpresultIDs == null)
+            mc_basObj7Lib.mcObjectIDs tmpResultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
+            if (tmpSrcSFCls == null || tmpResultIDs == null)
             {
                 return 0;
             }
 
-            return m_Analysis2.DangleLineCheck2(tmpSrcSFCls, tmpresultIDs);
+            return m_Analysis2.DangleLineCheck2(tmpSrcSFCls, tmpResultIDs);
         }
 
         //提取线文件端点
@@ -196,13 +196,13 @@ namespace MapGisSpcAnly
         public int OverlapCheck2(mc_basXcls7Lib.IVectorCls srcSFCls, mc_basObj7Lib.IObjectIDs resultIDs)
         {
             mc_basXcls7Lib.mcSFeatureCls tmpSrcSFCls = srcSFCls as mc_basXcls7Lib.mcSFeatureCls;
-            mc_basObj7Lib.mcObjectIDs tmpresultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
-            if (tmpSrcSFCls == null || tmpresultIDs == null)
+            mc_basObj7Lib.mcObjectIDs tmpResultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
+            if (tmpSrcSFCls == null || tmpResultIDs == null)
             {
                 return 0;
             }
 
-            return m_Analysis2.OverlapCheck2(tmpSrcSFCls, tmpresultIDs);
+            return m_Analysis2.OverlapCheck2(tmpSrcSFCls, tmpResultIDs);
         }
 
         //检查重叠点
@@ -223,13 +223,13 @@ namespace MapGisSpcAnly
         public int PntOverlapCheck2(mc_basXcls7Lib.IVectorCls srcSFCls, mc_basObj7Lib.IObjectIDs resultIDs)
         {
             mc_basXcls7Lib.mcSFeatureCls tmpSrcSFCls = srcSFCls as mc_basXcls7Lib.mcSFeatureCls;
-            mc_basObj7Lib.mcObjectIDs tmpresultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
-            if (tmpSrcSFCls == null || tmpresultIDs == null)
+            mc_basObj7Lib.mcObjectIDs tmpResultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
+            if (tmpSrcSFCls == null || tmpResultIDs == null)
             {
                 return 0;
             }
 
-            return m_Analysis2.PntOverlapCheck2(tmpSrcSFCls, tmpresultIDs);
+            return m_Analysis2.PntOverlapCheck2(tmpSrcSFCls, tmpResultIDs);
         }
 
         //区自动生成
@@ -266,13 +266,13 @@ namespace MapGisSpcAnly
         public int RegOverlapRegCheck2(mc_basXcls7Lib.IVectorCls srcSFCls, mc_basObj7Lib.IObjectIDs resultIDs)
         {
             mc_basXcls7Lib.mcSFeatureCls tmpSrcSFCls = srcSFCls as mc_basXcls7Lib.mcSFeatureCls;
-            mc_basObj7Lib.mcObjectIDs tmpresultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
-            if (tmpSrcSFCls == null || tmpresultIDs == null)
+            mc_basObj7Lib.mcObjectIDs tmpResultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
+            if (tmpSrcSFCls == null || tmpResultIDs == null)
             {
                 return 0;
             }
 
-            return m_Analysis2.RegOverlapRegCheck2(tmpSrcSFCls, tmpresultIDs);
+            return m_Analysis2.RegOverlapRegCheck2(tmpSrcSFCls, tmpResultIDs);
         }
 
         //检查区重叠弧段 -- ResultCls
@@ -296,15 +296,15 @@ namespace MapGisSpcAnly
         {
             mc_basXcls7Lib.mcSFeatureCls tmpSrcSFCls0 = srcSFCls0 as mc_basXcls7Lib.mcSFeatureCls;
             mc_basXcls7Lib.mcSFeatureCls tmpSrcSFCls = srcSFCls as mc_basXcls7Lib.mcSFeatureCls;
-            mc_basObj7Lib.mcObjectIDs tmpresultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
-            if (tmpSrcSFCls0 == null || tmpSrcSFCls == null || tmpresultIDs == null)
+            mc_basObj7Lib.mcObjectIDs tmpResultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
+            if (tmpSrcSFCls0 == null || tmpSrcSFCls == null || tmpResultIDs == null)
             {
                 return 0;
             }
 
             // Three-operand form that writes IDs. All three arguments must pass the casts, or the
             // method returns 0.
-            return m_Analysis2.RegOverlapRegCheckEx2(tmpSrcSFCls0, tmpSrcSFCls, tmpresultIDs);
+            return m_Analysis2.RegOverlapRegCheckEx2(tmpSrcSFCls0, tmpSrcSFCls, tmpResultIDs);
         }
 
         //搜索包含子区的区
@@ -340,13 +340,13 @@ namespace MapGisSpcAnly
         public int SelfCloseCheck2(mc_basXcls7Lib.IVectorCls srcSFCls, mc_basObj7Lib.IObjectIDs resultIDs)
         {
             mc_basXcls7Lib.mcSFeatureCls tmpSrcSFCls = srcSFCls as mc_basXcls7Lib.mcSFeatureCls;
-            mc_basObj7Lib.mcObjectIDs tmpresultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
-            if (tmpSrcSFCls == null || tmpresultIDs == null)
+            mc_basObj7Lib.mcObjectIDs tmpResultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
+            if (tmpSrcSFCls == null || tmpResultIDs == null)
             {
                 return 0;
             }
 
-            return m_Analysis2.SelfCloseCheck2(tmpSrcSFCls, tmpresultIDs);
+            return m_Analysis2.SelfCloseCheck2(tmpSrcSFCls, tmpResultIDs);
         }
 
         //检查自相交 -- ResultCls
@@ -367,13 +367,13 @@ namespace MapGisSpcAnly
         public int SelfCrossCheck2(mc_basXcls7Lib.IVectorCls srcSFCls, mc_basObj7Lib.IObjectIDs resultIDs)
         {
             mc_basXcls7Lib.mcSFeatureCls tmpSrcSFCls = srcSFCls as mc_basXcls7Lib.mcSFeatureCls;
-            mc_basObj7Lib.mcObjectIDs tmpresultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
-            if (tmpSrcSFCls == null || tmpresultIDs == null)
+            mc_basObj7Lib.mcObjectIDs tmpResultIDs = resultIDs as mc_basObj7Lib.mcObjectIDs;
+            if (tmpSrcSFCls == null || tmpResultIDs == null)
             {
                 return 0;
             }
 
-            return m_Analysis2.SelfCrossCheck2(tmpSrcSFCls, tmpresultIDs);
+            return m_Analysis2.SelfCrossCheck2(tmpSrcSFCls, tmpResultIDs);
         }
 
         //自动打断自相交
