@@ -179,10 +179,10 @@ namespace MapGisSpcAnly
         /// </summary>
         public string BufferByURL(string ClsUrl, string GDBUrl, string destName, double Dis)
         {
+            mc_basXcls7Lib.mcSFeatureCls destCls = null;
             mc_basXcls7Lib.mcSFeatureCls srcCls = null;
-            mc_basXcls7Lib.mcSFeatureCls srcCls1 = null;
-            srcCls1 = new mcSFeatureCls();
-            if (srcCls1.Open(ClsUrl, 1) <= 0)
+            srcCls = new mcSFeatureCls();
+            if (srcCls.Open(ClsUrl, 1) <= 0)
             {
                 return null;
             }
@@ -192,7 +192,7 @@ namespace MapGisSpcAnly
             try
             {
                 mc_basObj7Lib.mcFields fields = null;
-                srcCls1.GetFields(ref fields);
+                srcCls.GetFields(ref fields);
                 gdb = new mcGDataBase();
                 if(gdb.OpenByURL(GDBUrl) <= 0)
                 {
@@ -205,9 +205,8 @@ namespace MapGisSpcAnly
                 {
                     int createResult = destVCls.Create(destName, meGeomConstrainType.mceGeo_Region,
                      mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
-                    // srcCls is the result class, not a source.
-                    srcCls = destVCls as mc_basXcls7Lib.mcSFeatureCls;
-                    if ((createResult <= 0) || (srcCls == null))
+                    destCls = destVCls as mc_basXcls7Lib.mcSFeatureCls;
+                    if ((createResult <= 0) || (destCls == null))
                     {
                         string prompt = "创建结果类失败," + destName + "类可能已存在!";
                         throw new System.Exception(prompt);
@@ -220,20 +219,20 @@ namespace MapGisSpcAnly
                 m_TopoBuffer2.SetBufRadius(Dis, -1.0);
                 try
                 {
-                    m_TopoBuffer2.ConstantBufRadius(srcCls1, srcCls, null);
+                    m_TopoBuffer2.ConstantBufRadius(srcCls, destCls, null);
 
                 }
                 catch (System.Exception exp)
                 {
                     MessageBox.Show(exp.ToString(), "缓冲区分析出现异常");
                 }
-                string url = srcCls.url;
-                srcCls.Close();
+                string url = destCls.url;
+                destCls.Close();
                 return url;
             }
             finally
             {
-                srcCls1.Close();
+                srcCls.Close();
                 if (gdb != null) gdb.Close();
             }
         }

@@ -18,7 +18,7 @@ namespace MapGisSpcAnly
         /// Default tolerance used by every clip until SetTolerance replaces it; each clip copies it
         /// onto the engine just before running.
         /// </summary>
-        private double TOLERANCE = 0.00005;
+        private double m_Tolerance = 0.00005;
 
         /// <summary>
         /// Defaults until SetClipOption overrides them: AttOpr 1, intersection points on, shared
@@ -43,7 +43,7 @@ namespace MapGisSpcAnly
         public int SetTolerance(double Tolerance)
         {
             // Accepts any value, including zero or negative, and always reports success.
-            this.TOLERANCE = Tolerance;
+            this.m_Tolerance = Tolerance;
             return 1;
         }
         /// <summary>
@@ -144,7 +144,7 @@ namespace MapGisSpcAnly
             }
             // The current tolerance is pushed onto the shared engine on every call, so a
             // SetTolerance between calls takes effect on the next clip.
-            m_Analysis2.Tolerance = TOLERANCE;
+            m_Analysis2.Tolerance = m_Tolerance;
             try
             {
                 m_Analysis2.Clip(srcCls0, srcCls, destCls, opType, m_ClipOption);
@@ -184,7 +184,7 @@ namespace MapGisSpcAnly
             {
                 return null;
             }
-            m_Analysis2.Tolerance = TOLERANCE;
+            m_Analysis2.Tolerance = m_Tolerance;
             try
             {
                 m_Analysis2.Clip2(srcCls, polys, destCls, opType, m_ClipOption);
@@ -204,7 +204,7 @@ namespace MapGisSpcAnly
         /// </summary>
         public string ClipByURL(string ClsUrl1, string ClsUrl2, string GDBUrl, string ClsName, mc_Spc_Anly70Lib.meOverlayType ClipType)
         {
-            mc_basXcls7Lib.mcSFeatureCls srcCls = null;
+            mc_basXcls7Lib.mcSFeatureCls destCls = null;
             mc_basXcls7Lib.mcSFeatureCls srcCls1 = null;
             mc_basXcls7Lib.mcSFeatureCls srcCls2 = null;
             srcCls1 = new mcSFeatureCls();
@@ -241,9 +241,8 @@ namespace MapGisSpcAnly
                 {
                     int createResult = destVCls.Create(ClsName, srcCls1.type,
                         mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, fields);
-                    // Despite the name, srcCls holds the newly created result class from here on.
-                    srcCls = destVCls as mc_basXcls7Lib.mcSFeatureCls;
-                    if ((createResult <= 0) || (srcCls == null))
+                    destCls = destVCls as mc_basXcls7Lib.mcSFeatureCls;
+                    if ((createResult <= 0) || (destCls == null))
                     {
                         string prompt = "创建结果类失败," + ClsName + "类可能已存在!";
                         throw new System.Exception(prompt);
@@ -253,10 +252,10 @@ namespace MapGisSpcAnly
                 {
                     return null;
                 }
-                m_Analysis2.Tolerance = TOLERANCE;
+                m_Analysis2.Tolerance = m_Tolerance;
                 try
                 {
-                    m_Analysis2.Clip(srcCls1, srcCls2, srcCls, ClipType, m_ClipOption);
+                    m_Analysis2.Clip(srcCls1, srcCls2, destCls, ClipType, m_ClipOption);
 
                 }
                 catch (System.Exception exp)
@@ -264,8 +263,8 @@ namespace MapGisSpcAnly
                     MessageBox.Show(exp.ToString(), "裁减出现异常");
                 }
                 // The URL is read before Close so it is still available to return.
-                string clsUrl = srcCls.url;
-                srcCls.Close();
+                string clsUrl = destCls.url;
+                destCls.Close();
                 return clsUrl;
             }
             finally

@@ -7,7 +7,7 @@ namespace MapGisSpcAnly
     {
         mc_Spc_Anly70Lib.mcSpatialAnalysis2 m_Analysis2;
         mc_Spc_Anly70Lib.mcOverlayOption m_OverlayOption;
-        private double TOLERANCE;
+        private double m_Tolerance;
 
         public AnlyOverlay()
         {
@@ -25,11 +25,11 @@ namespace MapGisSpcAnly
 
             // This is the default tolerance. It is applied to the analysis object at the start of
             // each overlay.
-            TOLERANCE = 0.00005;      
+            m_Tolerance = 0.00005;      
         }
         public int SetTolerance(double Tolerance)
         {
-            TOLERANCE = Tolerance;
+            m_Tolerance = Tolerance;
             return 1;
         }
         /// <summary>
@@ -103,7 +103,7 @@ namespace MapGisSpcAnly
                 return null;
             // The tolerance is copied on every call, so a SetTolerance call applies to the next
             // overlay.
-            m_Analysis2.Tolerance = TOLERANCE;
+            m_Analysis2.Tolerance = m_Tolerance;
             // Errors from the overlay itself are shown in a dialog and not rethrown. The result
             // class, already created, is returned even if it is empty or partly filled.
             try
@@ -175,7 +175,7 @@ namespace MapGisSpcAnly
                 }
                 else
                     return null;
-                m_Analysis2.Tolerance = TOLERANCE;
+                m_Analysis2.Tolerance = m_Tolerance;
                 try
                 {
                     m_Analysis2.OverLay(srcSCls0, srcSCls, destSCls, type, m_OverlayOption);

@@ -9,11 +9,11 @@ namespace MapGisSpcAnly
     /// </summary>
     public class NetClsAnlyOper
     {
-        private mcNetAnalyse m_NetCls;
+        private mcNetAnalyse m_NetAnalyse;
 
         public NetClsAnlyOper()
         {
-            m_NetCls = new mcNetAnalyse();
+            m_NetAnalyse = new mcNetAnalyse();
         }
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace MapGisSpcAnly
         /// <returns>0 不成功.</returns>
         public int SetNetBarList(mcNetBarrierList NetBatLst)
         {
-            return m_NetCls.SetNetBarList(NetBatLst);
+            return m_NetAnalyse.SetNetBarList(NetBatLst);
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace MapGisSpcAnly
         /// <returns>0 不成功.</returns>
         public int SetNetCls(mcNetCls NetCls)
         {
-            return m_NetCls.SetNetCls(NetCls);
+            return m_NetAnalyse.SetNetCls(NetCls);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace MapGisSpcAnly
         /// <returns>0 不成功.</returns>
         public int SetNetFlagList(mcNetFlagList NetFlagLst)
         {
-            return m_NetCls.SetNetFlagList(NetFlagLst);
+            return m_NetAnalyse.SetNetFlagList(NetFlagLst);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace MapGisSpcAnly
         private int ClearBarriers()
         {
             // Private, so callers cannot clear barriers through this wrapper.
-            return m_NetCls.ClearBarriers();
+            return m_NetAnalyse.ClearBarriers();
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace MapGisSpcAnly
         /// <returns>0 不成功.</returns>
         public int ClearFlags()
         {
-            return m_NetCls.ClearFlags();
+            return m_NetAnalyse.ClearFlags();
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace MapGisSpcAnly
         {
             // The engine fills outInfo through the ref argument; null is returned if it does not.
             mcStartPathInfos outInfo = null;
-            m_NetCls.DeleliverAnalyse(StartPos, TerminiPos, ref outInfo);
+            m_NetAnalyse.DeleliverAnalyse(StartPos, TerminiPos, ref outInfo);
             return outInfo;
         }
 
@@ -98,7 +98,7 @@ namespace MapGisSpcAnly
             AccWgtVal = 0.0;
             NodsInf = null;
             EdgesInf = null;
-            return m_NetCls.FindCommonAncestors(PassFlag, ref AccWgtVal, ref NodsInf, ref EdgesInf);
+            return m_NetAnalyse.FindCommonAncestors(PassFlag, ref AccWgtVal, ref NodsInf, ref EdgesInf);
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace MapGisSpcAnly
             AccWgtVal = 0.0;
             NodsInf = null;
             EdgesInf = null;
-            return m_NetCls.FindCommonCostate(PassFlag, ref AccWgtVal, ref NodsInf, ref EdgesInf);
+            return m_NetAnalyse.FindCommonCostate(PassFlag, ref AccWgtVal, ref NodsInf, ref EdgesInf);
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace MapGisSpcAnly
         public mcConnectParts FindConnectedElem()
         {
             mcConnectParts OutInfo = null;
-            m_NetCls.FindConnectedElem(ref OutInfo);
+            m_NetAnalyse.FindConnectedElem(ref OutInfo);
             return OutInfo;
         }
 
@@ -135,7 +135,7 @@ namespace MapGisSpcAnly
         public mcConnectParts FindDisConnectedElem()
         {
             mcConnectParts OutInfo = null;
-            m_NetCls.FindDisConnectedElem(ref OutInfo);
+            m_NetAnalyse.FindDisConnectedElem(ref OutInfo);
             return OutInfo;
         }
 
@@ -147,7 +147,7 @@ namespace MapGisSpcAnly
         public int FlowAnalyse(bool ifSaveDirect)
         {
             // The bool is passed straight through; the returned code is the only success signal.
-            return m_NetCls.FlowAnalyse(ifSaveDirect);
+            return m_NetAnalyse.FlowAnalyse(ifSaveDirect);
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace MapGisSpcAnly
         public mcPathInfos FlowPathAnalyse(bool PassFlag, mePathFlowType FlowPathMothd)
         {
             mcPathInfos OutInfo = null;
-            m_NetCls.FlowPathAnalyse(PassFlag, FlowPathMothd, ref OutInfo);
+            m_NetAnalyse.FlowPathAnalyse(PassFlag, FlowPathMothd, ref OutInfo);
             return OutInfo;
         }
 
@@ -176,7 +176,7 @@ namespace MapGisSpcAnly
             // The counts and candidate lists are passed unchecked; null means the engine produced
             // no result.
             mcStopLocateInfos OutInfo = null;
-            m_NetCls.LocatAnalyse(LocatCenterNum, LimitWgtRange, CandiDateCenter,
+            m_NetAnalyse.LocatAnalyse(LocatCenterNum, LimitWgtRange, CandiDateCenter,
                 CandidataStop, ref OutInfo);
             return OutInfo;
         }
@@ -189,7 +189,7 @@ namespace MapGisSpcAnly
         public mcLoopSpaceInfos LoopAnalyse(mcRect Rect)
         {
             mcLoopSpaceInfos OutInfo = null;
-            m_NetCls.LoopAnalyse(Rect, ref OutInfo);
+            m_NetAnalyse.LoopAnalyse(Rect, ref OutInfo);
             return OutInfo;
         }
 
@@ -202,7 +202,7 @@ namespace MapGisSpcAnly
         public mcPathInfos PathAnalyse(bool ifCanTour, bool ifCanRound)
         {
             mcPathInfos outInfo = null;
-            m_NetCls.PathAnalyse(ifCanTour, ifCanRound, ref outInfo);
+            m_NetAnalyse.PathAnalyse(ifCanTour, ifCanRound, ref outInfo);
             return outInfo;
         }
 
@@ -214,7 +214,7 @@ namespace MapGisSpcAnly
         public int ResAllocAnalyse(ref mcAllocInfo AllocInf)
         {
             // AllocInf is passed by ref and may be replaced or updated by the engine.
-            return m_NetCls.ResAllocAnalyse(ref AllocInf);
+            return m_NetAnalyse.ResAllocAnalyse(ref AllocInf);
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace MapGisSpcAnly
             AccWgtVal = 0.0;
             NodsInf = null;
             EdgesInf = null;
-            return m_NetCls.TraceAnalyse(PassFlag, TraceMothod, ref AccWgtVal, ref NodsInf, ref EdgesInf);
+            return m_NetAnalyse.TraceAnalyse(PassFlag, TraceMothod, ref AccWgtVal, ref NodsInf, ref EdgesInf);
         }
     }
 }
