@@ -180,8 +180,7 @@ namespace MapGisSpcAnly
         public string BufferByURL(string ClsUrl, string GDBUrl, string destName, double Dis)
         {
             mc_basXcls7Lib.mcSFeatureCls destCls = null;
-            mc_basXcls7Lib.mcSFeatureCls srcCls = null;
-            srcCls = new mcSFeatureCls();
+            mc_basXcls7Lib.mcSFeatureCls srcCls = new mcSFeatureCls();
             if (srcCls.Open(ClsUrl, 1) <= 0)
             {
                 return null;

@@ -205,10 +205,8 @@ namespace MapGisSpcAnly
         public string ClipByURL(string ClsUrl1, string ClsUrl2, string GDBUrl, string ClsName, mc_Spc_Anly70Lib.meOverlayType ClipType)
         {
             mc_basXcls7Lib.mcSFeatureCls destCls = null;
-            mc_basXcls7Lib.mcSFeatureCls srcCls1 = null;
-            mc_basXcls7Lib.mcSFeatureCls srcCls2 = null;
-            srcCls1 = new mcSFeatureCls();
-            srcCls2 = new mcSFeatureCls();
+            mc_basXcls7Lib.mcSFeatureCls srcCls1 = new mcSFeatureCls();
+            mc_basXcls7Lib.mcSFeatureCls srcCls2 = new mcSFeatureCls();
             if (srcCls1.Open(ClsUrl1, 1) <= 0)
             {
                 return null;

@@ -71,17 +71,14 @@ namespace MapGisSpcAnly
             mc_basXcls7Lib.mcSFeatureCls srcSCls = srcVCls as mc_basXcls7Lib.mcSFeatureCls;
             if (srcSCls0 == null || srcSCls == null) return null;
 
-            mc_basObj7Lib.meGeomConstrainType GeomType;
-            GeomType = this.CheckCanOverlay(srcSCls0.type, srcSCls.type, (int)opType);
+            mc_basObj7Lib.meGeomConstrainType GeomType = this.CheckCanOverlay(srcSCls0.type, srcSCls.type, (int)opType);
             // The -1 sentinel is not a named member of the enum; it comes from CheckCanOverlay and
             // means the type pair or the overlay type is not supported.
             if (GeomType == (mc_basObj7Lib.meGeomConstrainType)(-1))
                 throw new Exception("输入的要素类不能进行指定的空间运算!");
             //创建要素类
-            mc_basXcls7Lib.IBasCls newCls;
-            newCls = gdb.get_XClass(mc_basObj7Lib.meXClsType.emXClsVector);
-            mc_basXcls7Lib.IVectorCls newVCls;
-            newVCls = newCls as mc_basXcls7Lib.IVectorCls;
+            mc_basXcls7Lib.IBasCls newCls = gdb.get_XClass(mc_basObj7Lib.meXClsType.emXClsVector);
+            mc_basXcls7Lib.IVectorCls newVCls = newCls as mc_basXcls7Lib.IVectorCls;
             mc_basXcls7Lib.mcSFeatureCls destSCls = null;//结果类
             mc_basObj7Lib.mcFields destFlds = null;
             if (newVCls != null)
@@ -127,11 +124,9 @@ namespace MapGisSpcAnly
         /// <returns></returns>
         public string OverlayByURL(string ClsUrl1, string ClsUrl2, string GDBUrl, string destName, mc_Spc_Anly70Lib.meOverlayType type)
         {
-            mc_basXcls7Lib.mcSFeatureCls srcSCls0 = null;
-            mc_basXcls7Lib.mcSFeatureCls srcSCls = null;
+            mc_basXcls7Lib.mcSFeatureCls srcSCls0 = new mc_basXcls7Lib.mcSFeatureClsClass();
+            mc_basXcls7Lib.mcSFeatureCls srcSCls = new mc_basXcls7Lib.mcSFeatureClsClass();
             mc_basXcls7Lib.mcSFeatureCls destSCls = null;
-            srcSCls0 = new mc_basXcls7Lib.mcSFeatureClsClass();
-            srcSCls = new mc_basXcls7Lib.mcSFeatureClsClass();
             // Mode 1 is passed to Open for both sources. If either open fails, null is returned
             // before anything is created.
             if (srcSCls0.Open(ClsUrl1, 1) <= 0)
@@ -146,8 +141,7 @@ namespace MapGisSpcAnly
             // returns and throws included.
             try
             {
-                mc_basObj7Lib.meGeomConstrainType GeomType;
-                GeomType = CheckCanOverlay(srcSCls0.type, srcSCls.type, (int)type);
+                mc_basObj7Lib.meGeomConstrainType GeomType = CheckCanOverlay(srcSCls0.type, srcSCls.type, (int)type);
                 if (GeomType == (mc_basObj7Lib.meGeomConstrainType)(-1))
                     throw new Exception("输入的类不能进行指定的空间运算！");
                 //创建图层
@@ -158,10 +152,8 @@ namespace MapGisSpcAnly
                 // unsupported pair fails without touching the database.
                 if (gdb.OpenByURL(GDBUrl) <= 0)
                     return null;
-                mc_basXcls7Lib.IBasCls newCls;
-                newCls = gdb.get_XClass(mc_basObj7Lib.meXClsType.emXClsVector);
-                mc_basXcls7Lib.IVectorCls newVCls;
-                newVCls = newCls as mc_basXcls7Lib.IVectorCls;
+                mc_basXcls7Lib.IBasCls newCls = gdb.get_XClass(mc_basObj7Lib.meXClsType.emXClsVector);
+                mc_basXcls7Lib.IVectorCls newVCls = newCls as mc_basXcls7Lib.IVectorCls;
                 if (newVCls != null)
                 {
                     //创建干涉输出图层
@@ -206,27 +198,21 @@ namespace MapGisSpcAnly
                 return (mc_basObj7Lib.meGeomConstrainType)(-1);
 
             mc_Spc_Anly70Lib.meOverlayType type = (mc_Spc_Anly70Lib.meOverlayType)OverLayType;
-            mc_basObj7Lib.meGeomConstrainType srcGeomType;//类型1
-            mc_basObj7Lib.meGeomConstrainType destGeomType;//类型2
             // Allowed pairs: point with line only for identity; point with region for update or
             // identity; line with region for update, identity, erase or cut; region with region
             // for all of these plus split; region with point for update or identity.
             switch (ClsType1)
             {
                 case mc_basObj7Lib.meGeomConstrainType.emGeomPnt:
-                    srcGeomType = mc_basObj7Lib.meGeomConstrainType.emGeomPnt;
-                    destGeomType = ClsType2;
-                    if (destGeomType == mc_basObj7Lib.meGeomConstrainType.emGeomLine)
+                    if (ClsType2 == mc_basObj7Lib.meGeomConstrainType.emGeomLine)
                         if (type == mc_Spc_Anly70Lib.meOverlayType.emOverlayIdentity)
                             return mc_basObj7Lib.meGeomConstrainType.emGeomPnt;
-                    if (destGeomType == mc_basObj7Lib.meGeomConstrainType.emGeomReg)
+                    if (ClsType2 == mc_basObj7Lib.meGeomConstrainType.emGeomReg)
                         if (type == mc_Spc_Anly70Lib.meOverlayType.emOverlayUpdate || type == mc_Spc_Anly70Lib.meOverlayType.emOverlayIdentity)
                             return mc_basObj7Lib.meGeomConstrainType.emGeomPnt;
                     break;
                 case mc_basObj7Lib.meGeomConstrainType.emGeomLine:
-                    srcGeomType = mc_basObj7Lib.meGeomConstrainType.emGeomLine;
-                    destGeomType = ClsType2;
-                    if (destGeomType == mc_basObj7Lib.meGeomConstrainType.emGeomReg)
+                    if (ClsType2 == mc_basObj7Lib.meGeomConstrainType.emGeomReg)
                         if (type == mc_Spc_Anly70Lib.meOverlayType.emOverlayUpdate
                             || type == mc_Spc_Anly70Lib.meOverlayType.emOverlayIdentity
                             || type == mc_Spc_Anly70Lib.meOverlayType.emOverlayErase
@@ -234,9 +220,7 @@ namespace MapGisSpcAnly
                             return mc_basObj7Lib.meGeomConstrainType.emGeomLine;
                     break;
                 case mc_basObj7Lib.meGeomConstrainType.emGeomReg:
-                    srcGeomType = mc_basObj7Lib.meGeomConstrainType.emGeomReg;
-                    destGeomType = ClsType2;
-                    if (destGeomType == mc_basObj7Lib.meGeomConstrainType.emGeomReg)
+                    if (ClsType2 == mc_basObj7Lib.meGeomConstrainType.emGeomReg)
                     {
                         if (type == mc_Spc_Anly70Lib.meOverlayType.emOverlayUpdate
                             || type == mc_Spc_Anly70Lib.meOverlayType.emOverlayIdentity
@@ -245,7 +229,7 @@ namespace MapGisSpcAnly
                             || type == mc_Spc_Anly70Lib.meOverlayType.emOverlaySplit)
                             return mc_basObj7Lib.meGeomConstrainType.emGeomReg;
                     }
-                    if (destGeomType == mc_basObj7Lib.meGeomConstrainType.emGeomPnt)
+                    if (ClsType2 == mc_basObj7Lib.meGeomConstrainType.emGeomPnt)
                     {
                         if (type == mc_Spc_Anly70Lib.meOverlayType.emOverlayUpdate
                             || type == mc_Spc_Anly70Lib.meOverlayType.emOverlayIdentity)
