@@ -86,7 +86,7 @@ namespace MapGisSpcAnly
                 // The result class copies the field layout of the first source class only, so
                 // attributes from the second class need columns that already exist in this layout.
                 srcSCls0.GetFields(ref destFlds);
-                int createResult = newVCls.Create(destName, GeomType, 0, 0, destFlds);
+                int createResult = newVCls.Create(destName, GeomType, mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, destFlds);
                 destSCls = newVCls as mc_basXcls7Lib.mcSFeatureCls;
                 // A non-positive return from Create is treated as failure. The message assumes the
                 // usual cause, a name already used in the database.
@@ -157,7 +157,7 @@ namespace MapGisSpcAnly
                 if (newVCls != null)
                 {
                     //创建干涉输出图层
-                    int createResult = newVCls.Create(destName, GeomType, 0, 0, flds);
+                    int createResult = newVCls.Create(destName, GeomType, mc_basObj7Lib.meExtFieldsType.meNoExtFields, 0, flds);
                     destSCls = newVCls as mc_basXcls7Lib.mcSFeatureCls;
                     if (createResult <= 0 || destSCls == null)
                     {
